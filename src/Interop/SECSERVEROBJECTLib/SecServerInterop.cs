@@ -25,6 +25,29 @@ namespace Interop.SECSERVEROBJECTLib
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         string GetErrorString([In] int errcode);
     }
+    /// <summary>
+    /// The coclass interface: a type-library import gives it the IID of its default interface,
+    /// so new SecServer() creates SecServerClass.
+    /// </summary>
+    [ComImport,
+    Guid("A61D34E7-943C-4B91-A7CB-EFEC599ED919"),
+    CoClass(typeof(SecServerClass))]
+    public interface SecServer : ISecServer
+    {
+    }
+    /// <summary>
+    /// ISecServer's base, the lost-licence callback and the commute interface: no member of them
+    /// is called here and their IIDs are not known, so they are plain interfaces.
+    /// </summary>
+    public interface ISecServer4
+    {
+    }
+    public interface ISecCallback
+    {
+    }
+    public interface ICSSCommute
+    {
+    }
     [TypeIdentifier("1460FDB3-752B-11D4-B067-0090271CF383", "Interop.SECSERVEROBJECTLib.LicenseImportance_enum")]
     public enum LicenseImportance_enum
     {
