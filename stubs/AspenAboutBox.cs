@@ -18,7 +18,7 @@ namespace BelneLia.AboutBox
 
         public AspenAboutBox()
         {
-            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            Button ok = new Button { Text = "OK", Dock = DockStyle.Bottom };
             ok.Click += (sender, e) => Close();
             text.Dock = DockStyle.Fill;
             Controls.Add(text);

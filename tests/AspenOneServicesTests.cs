@@ -31,10 +31,11 @@ namespace AspenAOTServices.Tests
                 Assert.Contains(refusal, lines[0]);
 
                 Assert.False(services.Heartbeat());
-                Assert.Equal(lines[0] + Environment.NewLine + lines[0] + Environment.NewLine, written.ToString());
+                string afterHeartbeat = written.ToString();
+                Assert.Equal(lines[0] + Environment.NewLine + lines[0] + Environment.NewLine, afterHeartbeat);
 
                 services.Dispose();
-                Assert.Equal(2, written.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
+                Assert.Equal(afterHeartbeat, written.ToString());
             }
             finally
             {
